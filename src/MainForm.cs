@@ -83,7 +83,7 @@ namespace DashboardCola {
                 odialog.Filter = "Dashboard Files|*.dasx";
                 if(odialog.ShowDialog()==DialogResult.OK) {
                     this.dashboardDesigner1.Dashboard.LoadFromXml(odialog.FileName);
-                    file_name = dashboardDesigner1.DashboardFileName;
+                    file_name = odialog.FileName;
                     // The write time is read before File.Exists is checked. FileInfo does not
                     // throw for a missing file, so GetModTime still returns a value, which is then
                     // ignored.

@@ -8,15 +8,15 @@ using System.Xml.Linq;
 namespace DevExpress.DashboardCommon {
     public class Dashboard {
         internal XElement Layout = new XElement("Dashboard", new XElement("Title", new XAttribute("Text", "Dashboard")), new XElement("DataSources"));
-        internal Action<string, bool> FileUsed;
+        internal Action<bool> FileUsed;
 
         public void LoadFromXml(string path) {
             Layout = XElement.Load(path);
-            FileUsed?.Invoke(path, true);
+            FileUsed?.Invoke(true);
         }
         public void SaveToXml(string path) {
             Layout.Save(path);
-            FileUsed?.Invoke(path, false);
+            FileUsed?.Invoke(false);
         }
     }
 }
@@ -27,14 +27,12 @@ namespace DevExpress.DashboardWin {
     public class DashboardDesigner:UserControl {
         private readonly Label view = new Label { Name = "view", Dock = DockStyle.Fill };
         public Dashboard Dashboard { get; } = new Dashboard();
-        public string DashboardFileName { get; private set; }
         public bool IsDashboardModified { get; private set; }
         public event EventHandler<DashboardItemControlEventArgs> DashboardItemControlUpdated;
 
         public DashboardDesigner() {
             Controls.Add(view);
-            Dashboard.FileUsed = (path, loaded) => {
-                DashboardFileName = path;
+            Dashboard.FileUsed = loaded => {
                 IsDashboardModified = false;
                 if(loaded) {
                     Draw();

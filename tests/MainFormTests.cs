@@ -1,4 +1,3 @@
-using ColaLib;
 using DashboardCola;
 using System;
 using System.Drawing;
@@ -25,6 +24,19 @@ public class MainFormTests {
         }
         return done();
     }
+    static System.Windows.Forms.Timer Answer(string text) {
+        var timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += (sender, e) => {
+            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible);
+            if(dialog!=null) {
+                timer.Stop();
+                dialog.Controls.Cast<Control>().Single(c => c is TextBox||(c as ComboBox)?.DropDownStyle==ComboBoxStyle.DropDown).Text = text;
+                ((Button)dialog.AcceptButton).PerformClick();
+            }
+        };
+        timer.Start();
+        return timer;
+    }
 
     [Fact]
     public void StartWithFileShowsItAndStartsCollaboration() {
@@ -40,16 +52,7 @@ public class MainFormTests {
     [Fact]
     public void UsernameSignsInTheNameTyped() {
         using(var form = new MainForm(new string[0]))
-        using(var timer = new System.Windows.Forms.Timer { Interval = 100 }) {
-            timer.Tick += (sender, e) => {
-                var login = Application.OpenForms.OfType<LoginForm>().FirstOrDefault(f => f.Visible);
-                if(login!=null) {
-                    timer.Stop();
-                    login.Controls.OfType<TextBox>().Single().Text = "alice";
-                    ((Button)login.AcceptButton).PerformClick();
-                }
-            };
-            timer.Start();
+        using(Answer("alice")) {
             Item(form, "btnUsername").PerformClick();
             Assert.Equal("alice", Item(form, "btnUsername").Text);
             Assert.Equal("Welcome onboard, alice.", Item(form, "siStatus").Text);
@@ -92,6 +95,18 @@ public class MainFormTests {
             Item(form, "fileNewButton1").PerformClick();
             PumpUntil(() => false, 3000);
             Assert.DoesNotContain("Data Source", File.ReadAllText(path));
+        }
+    }
+
+    [Fact]
+    public void TeamworkStartsCollaborationOnTheFileChosen() {
+        var path = NewDashboardFile();
+        using(var form = new MainForm(new string[0]))
+        using(Answer(path)) {
+            Item(form, "btnTeamwork").PerformClick();
+            Assert.Equal("Collaboration started.", Item(form, "siInfo").Text);
+            Item(form, "fileNewButton1").PerformClick();
+            Assert.True(PumpUntil(() => File.ReadAllText(path).Contains("Data Source 1"), 5000));
         }
     }
 }
