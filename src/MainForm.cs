@@ -34,8 +34,7 @@ namespace DashboardCola {
         }
 
         private void fileNewButton1_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e) {
-            var commmand = new NewDataSourceCommand(dashboardDesigner1);
-            commmand.Execute();
+            new NewDataSourceCommand(dashboardDesigner1).Execute();
         }
         private void fileOpenButton1_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e) {
             OpenFileDialog odialog = new OpenFileDialog();
