@@ -156,8 +156,7 @@ namespace DashboardCola {
             i_mod = GetModTime(file);
         }
         private DateTime GetModTime(string file) {
-            var fileinfo = new FileInfo(file);
-            return fileinfo.LastWriteTime;
+            return new FileInfo(file).LastWriteTime;
         }
         /// <summary>
         /// Compares only down to whole seconds, so two write times that differ by less than a
