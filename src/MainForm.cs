@@ -142,7 +142,7 @@ namespace DashboardCola {
         private void LoadFile(string file) {
             file_name = file;
             this.dashboardDesigner1.Dashboard.LoadFromXml(file);
-            siStatus.Caption = $"Dashboard layout loaded.";
+            siStatus.Caption = "Dashboard layout loaded.";
             // The write time is recorded after loading so the auto-load timer only reacts to later
             // writes.
             i_mod = GetModTime(file);
