@@ -17,7 +17,7 @@ namespace DashboardCola {
         private LoginForm login;
         private string file_name;
         private bool cola_enabled;
-        private DateTime i_mod, other_mod;
+        private DateTime own_mod, other_mod;
 
         private void InitializeComponent() {
             components = new System.ComponentModel.Container();

@@ -86,7 +86,7 @@ namespace DashboardCola {
                     // The write time is read before File.Exists is checked. FileInfo does not
                     // throw for a missing file, so GetModTime still returns a value, which is then
                     // ignored.
-                    i_mod = GetModTime(file_name);
+                    own_mod = GetModTime(file_name);
                     if(File.Exists(file_name)) {
                         siStatus.Caption = "Dashboard layout manually loaded.";
                         StartCola();
@@ -108,9 +108,9 @@ namespace DashboardCola {
             if(cola_enabled & File.Exists(file_name)) {
                 other_mod = GetModTime(file_name);
                 // A changed write time means the file was written since this form last loaded or
-                // saved it. Because SaveFile and LoadFile refresh i_mod, the form's own saves do
+                // saved it. Because SaveFile and LoadFile refresh own_mod, the form's own saves do
                 // not trigger a reload.
-                if(!DateTimeEquals(i_mod, other_mod)) {
+                if(!DateTimeEquals(own_mod, other_mod)) {
                     LoadFile(file_name);
                 }
             }
@@ -145,7 +145,7 @@ namespace DashboardCola {
             siStatus.Caption = "Dashboard layout loaded.";
             // The write time is recorded after loading so the auto-load timer only reacts to later
             // writes.
-            i_mod = GetModTime(file);
+            own_mod = GetModTime(file);
         }
         private void SaveFile(string file) {
             file_name = file;
@@ -153,7 +153,7 @@ namespace DashboardCola {
             siStatus.Caption = "Dashboard layout saved.";
             // The write time is recorded right after saving. Without this, the auto-load timer
             // would see the form's own write as a change made by someone else and reload.
-            i_mod = GetModTime(file);
+            own_mod = GetModTime(file);
         }
         private DateTime GetModTime(string file) {
             return new FileInfo(file).LastWriteTime;
