@@ -68,7 +68,7 @@ namespace DashboardCola {
             }
         }
         private void dashboardDesigner1_DashboardItemControlUpdated(object sender, DevExpress.DashboardWin.DashboardItemControlEventArgs e) {
-            //Without this, the file would keep saving whenever a chart changes, even one start up.
+            //Without this, the file would keep saving whenever a chart changes, even on start up.
             if(cola_enabled & File.Exists(file_name) & dashboardDesigner1.IsDashboardModified) {
                 timerAutoSave.Start();
             }                
